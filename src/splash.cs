@@ -1,0 +1,23 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+
+[System.Serializable]
+public class splash : MonoBehaviour
+{
+	
+	public virtual void Start()
+	{
+		// Loads the main menu scene on the first frame, so this screen shows only while that load
+		// runs.
+		Application.LoadLevel("mainmenu");
+	}
+	
+	public virtual void Update()
+	{
+	}
+	
+	public virtual void Main()
+	{
+	}
+}

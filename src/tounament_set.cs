@@ -1,0 +1,23 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+
+[System.Serializable]
+public class tounament_set : MonoBehaviour
+{
+	
+	/// <summary>
+	/// Empty lifecycle hooks; this component currently adds no tournament behaviour.
+	/// </summary>
+	public virtual void Start()
+	{
+	}
+	
+	public virtual void Update()
+	{
+	}
+	
+	public virtual void Main()
+	{
+	}
+}

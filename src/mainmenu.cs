@@ -16,8 +16,8 @@ public class mainmenu : MonoBehaviour
 	public new Status btn = Status.Play_quick_match;
 
 	/// <summary>
-	/// Static, so one press locks every menu button in the scene. Only OnMouseUp checks it; touch
-	/// releases start ActionUp without looking at it.
+	/// Static, so one press locks every menu button in the scene. OnMouseUp and touch releases both
+	/// check it.
 	/// </summary>
 	[NonSerialized]
 	public static bool is_btn_press;
@@ -80,10 +80,10 @@ public class mainmenu : MonoBehaviour
 					play_btn_sound();
 				}
 				// Any ended touch restores the normal texture, but the action fires only if the
-				// finger lifts inside the button.
+				// finger lifts inside the button while no press holds the lock.
 				if (touch.phase == TouchPhase.Ended)
 				{
-					if (GetComponent<GUITexture>().HitTest(touch.position))
+					if (!is_btn_press && GetComponent<GUITexture>().HitTest(touch.position))
 					{
 						StartCoroutine(ActionUp());
 					}

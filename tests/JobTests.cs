@@ -70,6 +70,7 @@ public class JobTests
 		Assert.Contains("Loading shown", shown);
 		Assert.True(mainmenu.is_btn_press);
 		Assert.Equal(("Quickplay", 1), (Application.loadedLevelName, Pref("is_Quickmatch")));
+		mainmenu.is_btn_press = false;
 		Run("pref is_Quickmatch 0", "pref is_match_start 0", "touch Play_quick_match");
 		Assert.Equal(("Football_Match 6", 1, 1), (Application.loadedLevelName, Pref("is_Quickmatch"), Pref("is_match_start")));
 	}
@@ -82,6 +83,7 @@ public class JobTests
 		Assert.Contains("Loading shown", shown);
 		Assert.True(mainmenu.is_btn_press);
 		Assert.Equal(("tounament_1", 0), (Application.loadedLevelName, Pref("is_Quickmatch")));
+		mainmenu.is_btn_press = false;
 		Run("pref is_tounament_team_set 1", "touch Tournament");
 		Assert.Equal("tounament_2", Application.loadedLevelName);
 	}

@@ -13,7 +13,7 @@ public class mainmenu : MonoBehaviour
 
 	public Texture2D selectr_texture;
 
-	public new Status btn = Status.Play_quick_match;
+	public Status btn = Status.Play_quick_match;
 
 	/// <summary>
 	/// Static, so one press locks every menu button in the scene. OnMouseUp and touch releases both
@@ -38,13 +38,13 @@ public class mainmenu : MonoBehaviour
 		return true;
 	}
 
-	public new IEnumerator reset()
+	public IEnumerator reset()
 	{
 		yield return new WaitForSeconds(0.5f);
 		is_btn_press = false;
 	}
 
-	public new void Start()
+	public void Start()
 	{
 		is_btn_press = false;
 		// is_match_start is set to 1 every time a menu scene starts.
@@ -98,7 +98,7 @@ public class mainmenu : MonoBehaviour
 		}
 	}
 
-	public new void OnMouseEnter()
+	public void OnMouseEnter()
 	{
 		// Mouse handlers do nothing on Android, so taps go only through the touch loop in Update.
 		if (!IsMobile())
@@ -109,7 +109,7 @@ public class mainmenu : MonoBehaviour
 		}
 	}
 
-	public new void OnMouseExit()
+	public void OnMouseExit()
 	{
 		if (!IsMobile())
 		{
@@ -117,7 +117,7 @@ public class mainmenu : MonoBehaviour
 		}
 	}
 
-	public new void OnMouseUp()
+	public void OnMouseUp()
 	{
 		if (!is_btn_press && !IsMobile())
 		{
@@ -128,7 +128,7 @@ public class mainmenu : MonoBehaviour
 	/// <summary>
 	/// Runs as a coroutine so New_tounament can wait before loading.
 	/// </summary>
-	public new IEnumerator ActionUp()
+	public IEnumerator ActionUp()
 	{
 		switch (btn)
 		{

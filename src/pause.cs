@@ -13,15 +13,15 @@ public class pause : MonoBehaviour
 
 	public AudioSource btn_sound;
 
-	public new statuss btn = statuss.Resume;
+	public statuss btn = statuss.Resume;
 
 	public GameObject window_owned;
 
-	public new void Start()
+	public void Start()
 	{
 	}
 
-	public new void play_btn_sound()
+	public void play_btn_sound()
 	{
 		if (PlayerPrefs.GetInt("sound") == 1)
 		{
@@ -66,7 +66,7 @@ public class pause : MonoBehaviour
 		return Application.platform == RuntimePlatform.Android;
 	}
 
-	public new void OnMouseEnter()
+	public void OnMouseEnter()
 	{
 		if (!IsMobile())
 		{
@@ -75,7 +75,7 @@ public class pause : MonoBehaviour
 		}
 	}
 
-	public new void OnMouseExit()
+	public void OnMouseExit()
 	{
 		if (!IsMobile())
 		{
@@ -83,7 +83,7 @@ public class pause : MonoBehaviour
 		}
 	}
 
-	public new void OnMouseUp()
+	public void OnMouseUp()
 	{
 		if (!IsMobile())
 		{
@@ -91,7 +91,7 @@ public class pause : MonoBehaviour
 		}
 	}
 
-	public new void ActionUp()
+	public void ActionUp()
 	{
 		switch (btn)
 		{

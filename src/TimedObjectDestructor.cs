@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
 
 [System.Serializable]
 public class TimedObjectDestructor : MonoBehaviour
@@ -29,9 +28,5 @@ public class TimedObjectDestructor : MonoBehaviour
 			this.transform.DetachChildren();
 		}
 		UnityEngine.Object.DestroyObject(this.gameObject);
-	}
-	
-	public virtual void Main()
-	{
 	}
 }

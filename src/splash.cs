@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
 
 [System.Serializable]
 public class splash : MonoBehaviour
@@ -14,10 +13,6 @@ public class splash : MonoBehaviour
 	}
 	
 	public virtual void Update()
-	{
-	}
-	
-	public virtual void Main()
 	{
 	}
 }

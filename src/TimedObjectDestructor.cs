@@ -5,14 +5,9 @@ using UnityEngine;
 public class TimedObjectDestructor : MonoBehaviour
 {
 	
-	public float timeOut;
+	public float timeOut = 1f;
 	
 	public bool detachChildren;
-	
-	public TimedObjectDestructor()
-	{
-		this.timeOut = 1f;
-	}
 	
 	public virtual void Awake()
 	{

@@ -16,9 +16,8 @@ public class rehearsal_destroy : MonoBehaviour {
 	
 	// Update is called once per frame
 	public virtual void Update () {
-		bool flagchange = true;
 		// Gameplay is restored only after the camera_move clip has stopped playing.
-		if( animation["camera_move"].enabled == flagchange ){	
+		if( animation["camera_move"].enabled ){	
 			return;
 		}
 		StartCoroutine(Coroutines());

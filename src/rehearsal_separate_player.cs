@@ -13,12 +13,11 @@ public class rehearsal_separate_player : MonoBehaviour {
 
 	public virtual void Update () {
 
-		bool flagchange = true;
 		// While colocar_balon plays, nothing changes; after it stops, reposo is played every frame
 		// as the idle.
-		if( animation["colocar_balon"].enabled == flagchange ){
+		if( animation["colocar_balon"].enabled ){
 			print("funnywalk is playing.");
-		}else if (animation["colocar_balon"].enabled != flagchange){
+		}else{
 			animation.Play("reposo");
 		}
 

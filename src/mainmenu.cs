@@ -232,11 +232,11 @@ public class mainmenu : MonoBehaviour
 		// Only these three statuses play the out animations on the five main buttons.
 		if (btn == Status.Quick_Match || btn == Status.Tournament || btn == Status.Setting)
 		{
-			GameObject.Find("mainmenu/abtn_QuickPlay").gameObject.animation.Play("out_quickplay");
-			GameObject.Find("mainmenu/abtn_tournament").gameObject.animation.Play("out_tournametn");
-			GameObject.Find("mainmenu/abtn_setting").gameObject.animation.Play("out_setting");
-			GameObject.Find("mainmenu/abtn_hellp").gameObject.animation.Play("out_help");
-			GameObject.Find("mainmenu/abtn_more").gameObject.animation.Play("out_more");
+			GameObject.Find("mainmenu/abtn_QuickPlay").animation.Play("out_quickplay");
+			GameObject.Find("mainmenu/abtn_tournament").animation.Play("out_tournametn");
+			GameObject.Find("mainmenu/abtn_setting").animation.Play("out_setting");
+			GameObject.Find("mainmenu/abtn_hellp").animation.Play("out_help");
+			GameObject.Find("mainmenu/abtn_more").animation.Play("out_more");
 		}
 	}
 }

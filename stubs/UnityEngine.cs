@@ -70,11 +70,6 @@ namespace UnityEngine
 			}
 		}
 
-		public GameObject gameObject
-		{
-			get { return this; }
-		}
-
 		public Animation animation
 		{
 			get { return GetComponent<Animation>(); }

@@ -66,7 +66,7 @@ public static class Host
 		Make("AdvertisementManager").AddComponent<AdvertisementManager>();
 		Make("ads_airpush").AddComponent<ads_airpush>();
 		GameObject window = Make("PauseWindow", false);
-		foreach (statuss status in Enum.GetValues<statuss>())
+		foreach (PauseStatus status in Enum.GetValues<PauseStatus>())
 		{
 			pause button = Button(status.ToString(), index++, normal).AddComponent<pause>();
 			button.btn = status;

@@ -13,7 +13,7 @@ public class pause : MonoBehaviour
 
 	public AudioSource btn_sound;
 
-	public statuss btn = statuss.Resume;
+	public PauseStatus btn = PauseStatus.Resume;
 
 	public GameObject window_owned;
 
@@ -95,13 +95,13 @@ public class pause : MonoBehaviour
 	{
 		switch (btn)
 		{
-		case statuss.Resume:
+		case PauseStatus.Resume:
 			// timeScale carries over across scene loads, so every branch that resumes or leaves
 			// play sets it back to 1.
 			Time.timeScale = 1f;
 			window_owned.active = false;
 			break;
-		case statuss.Pause:
+		case PauseStatus.Pause:
 			// Pausing is refused once is_game_over is non-zero.
 			if (PlayerPrefs.GetInt("is_game_over") == 0)
 			{
@@ -110,17 +110,17 @@ public class pause : MonoBehaviour
 				window_owned.active = true;
 			}
 			break;
-		case statuss.Mainmenu:
+		case PauseStatus.Mainmenu:
 			PlayerPrefs.SetInt("is_match_start", 1);
 			Time.timeScale = 1f;
 			Application.LoadLevel("mainmenu");
 			break;
-		case statuss.Next:
+		case PauseStatus.Next:
 			Time.timeScale = 1f;
 			PlayerPrefs.SetInt("is_match_start", 1);
 			Application.LoadLevel("tounament_2");
 			break;
-		case statuss.Next_half:
+		case PauseStatus.Next_half:
 			// The only branch that clears is_game_over and writes is_match_start as 0; the others
 			// write 1.
 			PlayerPrefs.SetInt("is_game_over", 0);
@@ -128,7 +128,7 @@ public class pause : MonoBehaviour
 			PlayerPrefs.SetInt("is_match_start", 0);
 			Application.LoadLevel("Football_Match 6");
 			break;
-		case statuss.Replay:
+		case PauseStatus.Replay:
 			if (PlayerPrefs.GetInt("is_Quickmatch") == 1)
 			{
 				Time.timeScale = 1f;

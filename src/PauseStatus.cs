@@ -1,7 +1,7 @@
 using System;
 
 [System.Serializable]
-public enum statuss
+public enum PauseStatus
 {
 	Resume,
 	Pause,

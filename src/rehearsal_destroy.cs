@@ -20,10 +20,10 @@ public class rehearsal_destroy : MonoBehaviour {
 		if( animation["camera_move"].enabled ){	
 			return;
 		}
-		StartCoroutine(Coroutines());
+		StartCoroutine(RestoreGameplay());
 	}
 
-	public virtual IEnumerator Coroutines () {
+	public virtual IEnumerator RestoreGameplay () {
 		// Holds the last cutscene frame for two seconds before switching back.
 		yield return new WaitForSeconds(2);
 		print("destroy");

@@ -4,14 +4,14 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job of shared/jobs.md, each on a fresh scene of the example host. The engine's state is
-/// static, so these run one at a time (one class).
+/// One test for each thing the scripts do, each on a fresh scene of the example host. The engine's
+/// state is static, so these run one at a time (one class).
 /// </summary>
-public class JobTests
+public class ScriptTests
 {
 	readonly StringWriter output = new StringWriter();
 
-	public JobTests()
+	public ScriptTests()
 	{
 		Console.SetOut(output);
 		Host.Build();
